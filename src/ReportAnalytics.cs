@@ -1,0 +1,28 @@
+using UnityEngine;
+using GameAnalyticsSDK;
+
+public class ReportAnalytics : MonoBehaviour {
+	
+	/// <summary>
+	/// Set when a pause is reported; cleared on the matching resume.
+	/// </summary>
+	bool isGamePause;
+
+	void Start () {
+		GameAnalytics.NewProgressionEvent(GAProgressionStatus.Start, "GameStart");
+	}
+
+	void OnApplicationPause(bool isPause) {
+		if (isPause) {
+			isGamePause = isPause;
+			GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, "GamePaused");
+		} else if (isGamePause) {
+			isGamePause = isPause;
+			GameAnalytics.NewProgressionEvent(GAProgressionStatus.Start,"GameResume");
+		}
+	}
+
+	void OnApplicationQuit() {
+		GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete,"GameQuit");
+	}
+}
