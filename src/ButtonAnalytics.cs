@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameAnalyticsSDK;
 
 public class ButtonAnalytics : MonoBehaviour
 {
@@ -7,5 +8,6 @@ public class ButtonAnalytics : MonoBehaviour
     /// </summary>
     public void callAnalytics(string ss)
     {
+        GameAnalytics.NewDesignEvent(ss);
     }
 }

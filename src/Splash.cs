@@ -20,7 +20,7 @@ public class Splash : MonoBehaviour {
 
 	public void gotoscene1()
 	{
-
+		Application.LoadLevel ("Sample");
 	}
 
 	IEnumerator loadScene()

@@ -1,0 +1,5 @@
+public enum CharacterTypes
+{
+    Normal,
+    Epic
+}
