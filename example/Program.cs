@@ -35,6 +35,7 @@ public static class Game
             (ui.BattlePanel, ui.OtherPanel, ui.cam, ui.control) = (Add<CanvasGroup>("BattlePanel"), Add<CanvasGroup>("OtherPanel"), placement, battle);
             var action = Add<ActionCamera>("Action Camera");
             (action.MainCameraObj, action.PlayerControls, action.ActionObj) = (camera.gameObject, Add<CanvasGroup>("Controls"), action.gameObject);
+            action.transform.position = new Vector3(3, 4, -10);
             var save = Add<SaveData>("SaveData");
             save.CharacterIDs = new[] { Character(12, 1), Character(15, 0), Character(21, 2) };
             save.EpicCharacters = new[] { Character(40, 0) };
@@ -68,27 +69,23 @@ public static class Game
         };
     }
 
-    static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
-    static void Click(string name) => EventSystem.current.currentSelectedGameObject = GameObject.Find(name);
+    public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+    public static void Click(string name) => EventSystem.current.currentSelectedGameObject = GameObject.Find(name);
     static void Axes(params (string name, float value)[] axes) { foreach (var (name, value) in axes) CrossPlatformInputManager.SetAxis(name, value); }
 
     // What the player sees, by name; a line is printed for each step in which any of it changed.
-    static IEnumerable<(string, string)> State()
+    static (string, string)[] State() => SceneManager.current != "Sample" ? new[] { ("scene", SceneManager.current) } : new[]
     {
-        yield return ("scene", SceneManager.current);
-        if (SceneManager.current != "Sample") yield break;
-        var camera = GameObject.Find("Main Camera");
-        yield return ("camera", camera ? camera.transform.position.ToString() : "off");
-        var ui = Find<ActiveDeactiveBattleStarted>("Battle UI");
-        yield return ("panels", $"battle {ui.BattlePanel.alpha} other {ui.OtherPanel.alpha}");
-        yield return ("controls", Find<CanvasGroup>("Controls").interactable ? "clickable" : "unclickable");
-        yield return ("timeScale", Time.timeScale.ToString());
-        yield return ("buttons", string.Join(" ", Object.FindObjectsOfType<ShowImageOnButtons>().Select(b => b.characterId + "=" + (b.GetComponent<Image>().sprite?.name ?? "none"))));
-        yield return ("highlight under", Find<ArmySelection>("Army Tabs").HighlightedImage.transform.parent.gameObject.name);
-        yield return ("soldier", Find<MeshRenderer>("Body").material.name);
-        yield return ("particles", string.Join(" ", Object.FindObjectsOfType<ParticleSystem>().Select(p => p.gameObject.name + (p.colorOverLifetime.color == null ? " plain" : " fire"))));
-        yield return ("images", string.Join(" ", Object.FindObjectsOfType<Image>().Select(i => i.gameObject.name).Where(n => n.StartsWith("Image"))));
-    }
+        ("scene", SceneManager.current),
+        ("camera", GameObject.Find("Main Camera")?.transform.position.ToString() ?? "off"),
+        ("panels", $"battle {Find<ActiveDeactiveBattleStarted>("Battle UI").BattlePanel.alpha} other {Find<ActiveDeactiveBattleStarted>("Battle UI").OtherPanel.alpha}"),
+        ("controls clickable", Find<CanvasGroup>("Controls").interactable.ToString()),
+        ("timeScale", Time.timeScale.ToString()),
+        ("buttons", string.Join(" ", Object.FindObjectsOfType<ShowImageOnButtons>().Select(b => b.characterId + "=" + (b.GetComponent<Image>().sprite?.name ?? "none")))),
+        ("soldier", Find<MeshRenderer>("Body").material.name),
+        ("gradients", string.Join(" ", Object.FindObjectsOfType<ParticleSystem>().Select(p => p.colorOverLifetime.color == null ? "plain" : "fire"))),
+        ("images", string.Join(" ", Object.FindObjectsOfType<Image>().Select(i => i.gameObject.name).Where(n => n.StartsWith("Image")))),
+    };
 
     static void Main()
     {

@@ -1,7 +1,5 @@
-// Stand-in for the engine's Java bridge (AndroidJavaClass, AndroidJavaObject), and plain stand-ins
-// of the two Java classes the game asks it for: the player's com.unity3d.player.UnityPlayer and the
-// ad network plugin's com.consoliadsplugin.helper.AdvertisingIDUnityWrapper. A Java class name
-// resolves to the class of that full name in this assembly; nothing runs on Android.
+// Stand-in for the engine's Java bridge, which finds a Java class by its full name in this assembly,
+// and plain stand-ins of the two Java classes the game asks for; nothing runs on Android.
 using System;
 
 namespace UnityEngine
