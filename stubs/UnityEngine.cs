@@ -183,7 +183,7 @@ public static class Player
         foreach (var b in Behaviours())
             if (b.isActiveAndEnabled && !b.started) { b.started = true; b.Message("Start"); }
         foreach (var b in Behaviours())
-            if (b.isActiveAndEnabled && b.started && !b.Gone) b.Message("Update");
+            if (b.isActiveAndEnabled && b.started) b.Message("Update");
         foreach (var b in Behaviours())
             if (b.gameObject.activeInHierarchy) b.Resume();
         foreach (var o in doomed) o.gone = true;
