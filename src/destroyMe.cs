@@ -20,7 +20,7 @@ public class destroyMe : MonoBehaviour
         timer += Time.deltaTime; // Accumulate time
         if (timer >= deathtimer)
         {
-            Destroy(this.gameObject);
+            Destroy(gameObject);
         }
 	}
 }
