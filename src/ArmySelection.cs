@@ -6,7 +6,6 @@ public class ArmySelection : MonoBehaviour
 {
     public GameObject[] armyClass;
     public GameObject HighlightedImage;
-    private Vector3 newPos;
     /// <summary>
     /// Hides every class, then shows the given one, which may be outside armyClass.
     /// </summary>
